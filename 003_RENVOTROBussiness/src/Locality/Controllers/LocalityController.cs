@@ -1,0 +1,123 @@
+using RENVOTRO.Bussiness.Locality.API;
+using RENVOTRO.Data.Entities;
+using RENVOTRO.Data.WindowsAzure.DataSources;
+using RENVOTRO.Data.WindowsAzure.Entities;
+
+namespace RENVOTRO.Bussiness.Locality.Controllers
+{
+    /// <summary>
+    /// Callers obtain instances only through CreateLocalityController; each call builds a new
+    /// controller with its own data sources but the same process-wide cache.
+    /// </summary>
+    public class LocalityController : ILocalityController
+    {
+
+        private LocalityDataSource localityDataSource = new LocalityDataSource();
+        private PhotoStorage _photoStorage = new PhotoStorage();
+        /// <summary>
+        /// Every controller shares this one cache, so a write through any controller is seen by all
+        /// readers in the process.
+        /// </summary>
+        private ILocalityCache cache = Cache.LocalityCache.GetLocalityCache();
+
+        private LocalityController() 
+        { 
+        }
+
+        public static ILocalityController CreateLocalityController()
+        {
+            return new LocalityController();
+        }
+
+        public ILocality CreateLocality(string name,
+                                            string description,
+                                            string founderEmail,
+                                            string localityStatus,
+                                            string latitude,
+                                            string longitude,
+                                            string countryCode,
+                                            string countryAdministrativeArea,
+                                            string countryCity,
+                                            string place)
+        {
+
+            // Only fills the fields; nothing is stored until AddNewLocality is called with the
+            // result.
+            ILocality locality = CreateLocality();
+            locality.Name = name;
+            locality.Description = description;
+            locality.EmailFounder = founderEmail;
+            locality.LocalityStatus = localityStatus;
+            locality.Latitude = latitude;
+            locality.Longitude = longitude;
+            locality.CountryCode = countryCode;
+            locality.CountryAdministrativeArea = countryAdministrativeArea;
+            locality.CountryCity = countryCity;
+            locality.Place = place;
+
+            return locality;
+        }
+
+        public ILocality CreateLocality()
+        {
+            ILocality locality = LocalityEntity.CreateLocalityEntity();
+            return locality;
+        }
+
+        /// <summary>
+        /// The cache is updated before storage, so if AddOrUpdate throws, the cache still holds a
+        /// locality that storage does not.
+        /// </summary>
+        public void AddNewLocality(ILocality locality)
+        {
+            cache.ActualizeCache(locality);
+
+            localityDataSource.AddOrUpdate(locality);
+        }
+
+        /// <summary>
+        /// As with AddNewLocality, the cache is changed first and keeps the new values even if
+        /// Update fails.
+        /// </summary>
+        public void UpdateLocality(ILocality locality)
+        {
+            cache.ActualizeCache(locality);
+
+            localityDataSource.Update(locality);
+        }
+
+        /// <summary>
+        /// Returns the cache's own list, not a copy, so changes by the caller alter the cache
+        /// directly.
+        /// </summary>
+        public System.Collections.Generic.IList<ILocality> GetAllLocalities()
+        {
+            return cache.Localities;
+        }
+
+        public ILocality GetLocality(string rowKey, string partitionKey)
+        {
+            ILocality locality = null;
+            locality = cache.GetLocality(rowKey, partitionKey);
+            if (locality != null)
+                return locality;
+
+            return localityDataSource.GetLocality(rowKey, partitionKey);
+        }
+
+        /// <summary>
+        /// The cache returns an empty list rather than null when no country matches, so the storage
+        /// fallback is not reached through this cache.
+        /// </summary>
+        public System.Collections.Generic.IList<ILocality> GetLocalities(string countryCode)
+        {
+            System.Collections.Generic.IList<ILocality> localities = null;
+            localities = cache.GetLocalities(countryCode);
+            if (localities != null)
+                return localities;
+
+            return localityDataSource.GetLocalities(countryCode);
+        }
+
+    }
+}

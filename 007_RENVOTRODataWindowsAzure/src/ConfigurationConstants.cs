@@ -1,0 +1,20 @@
+namespace RENVOTRO.Data.WindowsAzure
+
+{
+    public class ConfigurationConstants
+
+    {
+        public ConfigurationConstants()
+        {
+        }
+
+
+        /// <summary>
+        /// Name of the configuration setting that holds the storage connection string, not the
+        /// connection string itself.
+        /// </summary>
+        public static string DataConnectionStringKey = "DataConnectionString"; 
+
+    }
+
+}
