@@ -31,7 +31,7 @@ namespace RENVOTRO.Bussiness.Controllers
         /// </summary>
         public LocalityEntity GetLocality(string rowKey, string partitionKey)
         {
-            return localityDataSource.GetLocality(rowKey, partitionKey);
+            return (LocalityEntity)localityDataSource.GetLocality(rowKey, partitionKey);
         }
     }
 }

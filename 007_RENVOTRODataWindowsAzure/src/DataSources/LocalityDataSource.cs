@@ -7,6 +7,7 @@ using Microsoft.WindowsAzure.StorageClient;
 using RENVOTRO.Data.WindowsAzure.Entities;
 using RENVOTRO.Data.Entities;
 using RENVOTRO.Data.DataSources;
+using ILocality = RENVOTRO.Data.Entities.ILocality;
 
 namespace RENVOTRO.Data.WindowsAzure.DataSources
 {

@@ -2,6 +2,7 @@ using RENVOTRO.Bussiness.Locality.API;
 using RENVOTRO.Data.Entities;
 using RENVOTRO.Data.WindowsAzure.DataSources;
 using RENVOTRO.Data.WindowsAzure.Entities;
+using ILocality = RENVOTRO.Data.Entities.ILocality;
 
 namespace RENVOTRO.Bussiness.Locality.Controllers
 {
