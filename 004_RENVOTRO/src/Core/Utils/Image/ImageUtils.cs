@@ -17,6 +17,8 @@ namespace RENVOTRO.Core.Utils.Image
             //http://stackoverflow.com/questions/254056/lockbits-unlockbits-c-reduce-memory-leaks
 
             Bitmap image = new Bitmap(input);
+            // Reading the image moved the input on; an image kept as it is must be read from its start.
+            input.Seek(0, SeekOrigin.Begin);
             int newWidth;
             int newHeight;
 
