@@ -70,6 +70,7 @@ namespace RENVOTRO.FrontEndMVC.Controllers
 
             this.localityController.AddNewLocality(newLocality);
             ViewData["locality"] = newLocality;
+            TempData["locality"] = newLocality;
 
             // Answers with the photo-upload view so the visitor can add photos to the place just
             // stored.
@@ -79,7 +80,7 @@ namespace RENVOTRO.FrontEndMVC.Controllers
         [HttpPost]
         public ActionResult AddLocalityPhotos(List<object> items)
         {
-            ILocality lokality = (ILocality) ViewData["lokality"];
+            ILocality lokality = (ILocality) TempData["locality"];
             this.localityController.AddNewLocality(lokality);
 
             var files = this.Request.Files;

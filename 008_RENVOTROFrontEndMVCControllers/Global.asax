@@ -1,0 +1,1 @@
+<%@ Application Inherits="RENVOTRO.FrontEndMVC.MvcApplication" Language="C#" %>
