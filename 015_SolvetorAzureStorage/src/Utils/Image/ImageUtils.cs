@@ -19,6 +19,8 @@ namespace Solvetor.Azure.Storage.Utils.Image
         public static Stream CreateThumbnail(Stream input, int sizeInPx = 128)
         {
             Bitmap img = new Bitmap(input);
+            // Reading the image moved the input on; an image kept as it is must be read from its start.
+            input.Seek(0, SeekOrigin.Begin);
 
             int thumbnailWidth = 1, thumbnailHeight = 1;
 
