@@ -74,15 +74,25 @@ namespace Microsoft.WindowsAzure.StorageClient
         }
     }
 
-    public class CloudBlobContainer
+    /// <summary>
+    /// A container, blob or directory: its address relative to the client's endpoint.
+    /// </summary>
+    public abstract class BlobAddress
     {
-        private readonly CloudBlobClient client;
-        private readonly string address;
+        internal readonly CloudBlobClient client;
+        internal readonly string address;
 
-        internal CloudBlobContainer(CloudBlobClient client, string address)
+        internal BlobAddress(CloudBlobClient client, string address)
         {
             this.client = client;
             this.address = address;
+        }
+    }
+
+    public class CloudBlobContainer : BlobAddress
+    {
+        internal CloudBlobContainer(CloudBlobClient client, string address) : base(client, address)
+        {
         }
 
         private string PermissionsFile
@@ -125,15 +135,10 @@ namespace Microsoft.WindowsAzure.StorageClient
         }
     }
 
-    public class CloudBlob : IListBlobItem
+    public class CloudBlob : BlobAddress, IListBlobItem
     {
-        private readonly CloudBlobClient client;
-        private readonly string address;
-
-        internal CloudBlob(CloudBlobClient client, string address)
+        internal CloudBlob(CloudBlobClient client, string address) : base(client, address)
         {
-            this.client = client;
-            this.address = address;
         }
 
         public Uri Uri
@@ -183,15 +188,10 @@ namespace Microsoft.WindowsAzure.StorageClient
         }
     }
 
-    public class CloudBlobDirectory : IListBlobItem
+    public class CloudBlobDirectory : BlobAddress, IListBlobItem
     {
-        private readonly CloudBlobClient client;
-        private readonly string address;
-
-        internal CloudBlobDirectory(CloudBlobClient client, string address)
+        internal CloudBlobDirectory(CloudBlobClient client, string address) : base(client, address)
         {
-            this.client = client;
-            this.address = address;
         }
 
         public Uri Uri

@@ -11,14 +11,20 @@ using Xunit;
 
 namespace RENVOTRO.Tests
 {
-    public class DataSourceTests
+    /// <summary>
+    /// The tables that the front end creates at its start, and the queue that the worker creates.
+    /// </summary>
+    public abstract class StorageTests
     {
-        public DataSourceTests()
+        protected StorageTests()
         {
             TableCreator.CreateTables();
-            // The worker creates the queue that uploads write to.
             new QueueStorage().EnsureQueueExists(QueueStorage.ThumbnailsQueueName);
         }
+    }
+
+    public class DataSourceTests : StorageTests
+    {
 
         [Fact]
         public void NewLocalityGetsGuidRowKeyAndCountryPartition()

@@ -14,14 +14,8 @@ using Xunit;
 
 namespace RENVOTRO.Tests
 {
-    public class FrontEndTests
+    public class FrontEndTests : StorageTests
     {
-        public FrontEndTests()
-        {
-            TableCreator.CreateTables();
-            new QueueStorage().EnsureQueueExists(QueueStorage.ThumbnailsQueueName);
-        }
-
         private static NameValueCollection LocalityForm(string name, string countryCode)
         {
             return new NameValueCollection

@@ -15,14 +15,8 @@ using Library = Solvetor.Azure.Storage;
 
 namespace RENVOTRO.Tests
 {
-    public class LibraryTests
+    public class LibraryTests : StorageTests
     {
-        public LibraryTests()
-        {
-            TableCreator.CreateTables();
-            new QueueStorage().EnsureQueueExists(QueueStorage.ThumbnailsQueueName);
-        }
-
         private static LocalityEntity StoreWithoutCache(string name, string countryCode)
         {
             var locality = new LocalityEntity { Name = name, CountryCode = countryCode };

@@ -14,14 +14,8 @@ using Xunit;
 
 namespace RENVOTRO.Tests
 {
-    public class ThumbnailTests
+    public class ThumbnailTests : StorageTests
     {
-        public ThumbnailTests()
-        {
-            TableCreator.CreateTables();
-            new QueueStorage().EnsureQueueExists(QueueStorage.ThumbnailsQueueName);
-        }
-
         internal static MemoryStream Image(int width, int height)
         {
             var stream = new MemoryStream();
