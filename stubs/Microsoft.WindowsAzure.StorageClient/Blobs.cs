@@ -64,13 +64,20 @@ namespace Microsoft.WindowsAzure.StorageClient
         }
 
         /// <summary>
+        /// The folder of the container that the address starts with.
+        /// </summary>
+        internal string ContainerPathOf(string address)
+        {
+            return PathOf(address.Split('/')[0]);
+        }
+
+        /// <summary>
         /// Throws ResourceNotFound unless the container that the address starts with exists.
         /// </summary>
         internal void CheckContainer(string address)
         {
-            var container = address.Split('/')[0];
-            if (!Directory.Exists(PathOf(container)))
-                throw StorageClientException.NotFound("The container '" + container + "'");
+            if (!Directory.Exists(ContainerPathOf(address)))
+                throw StorageClientException.NotFound("The container '" + address.Split('/')[0] + "'");
         }
     }
 
@@ -97,7 +104,7 @@ namespace Microsoft.WindowsAzure.StorageClient
 
         private string PermissionsFile
         {
-            get { return client.PathOf(address.Split('/')[0]) + ".permissions"; }
+            get { return client.ContainerPathOf(address) + ".permissions"; }
         }
 
         public CloudBlockBlob GetBlockBlobReference(string blobAddress)
@@ -107,7 +114,7 @@ namespace Microsoft.WindowsAzure.StorageClient
 
         public bool CreateIfNotExist()
         {
-            var folder = client.PathOf(address.Split('/')[0]);
+            var folder = client.ContainerPathOf(address);
             if (Directory.Exists(folder))
                 return false;
             Directory.CreateDirectory(folder);
