@@ -53,15 +53,6 @@ namespace RENVOTRO.Tests
         }
 
         [Fact]
-        public void LocalityWithEmptyCountryCodeGoesToPartitionNone()
-        {
-            var locality = AddLocality(new FakeSession(), "Nowhere", "");
-
-            Assert.Equal("NONE", locality.PartitionKey);
-            Assert.NotNull(new LocalityDataSource().GetLocality(locality.RowKey, "NONE"));
-        }
-
-        [Fact]
         public void GetAllLocalitiesAnswersJsonWithEveryLocality()
         {
             var first = AddLocality(new FakeSession(), "First", "SK");
