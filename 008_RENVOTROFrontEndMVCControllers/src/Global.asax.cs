@@ -1,6 +1,8 @@
 using System.Web;
+using System.Web.Configuration;
 using System.Web.Mvc;
 using System.Web.Routing;
+using Microsoft.WindowsAzure;
 using RENVOTRO.Data.WindowsAzure;
 
 namespace RENVOTRO.FrontEndMVC
@@ -17,6 +19,8 @@ namespace RENVOTRO.FrontEndMVC
         protected void Application_Start()
         {
             RegisterRoutes(RouteTable.Routes);
+            CloudStorageAccount.SetConfigurationSettingPublisher((configName, configSetter) =>
+                configSetter(WebConfigurationManager.AppSettings[configName]));
             // The data sources read and write the Localities and Photos tables.
             TableCreator.CreateTables();
         }

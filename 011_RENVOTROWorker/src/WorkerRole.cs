@@ -1,3 +1,4 @@
+using Microsoft.WindowsAzure;
 using Microsoft.WindowsAzure.ServiceRuntime;
 using Microsoft.WindowsAzure.StorageClient;
 using System;
@@ -39,6 +40,13 @@ namespace RENVOTRO.Worker
 					}
 				}
 			};
+		}
+
+		public override bool OnStart()
+		{
+			CloudStorageAccount.SetConfigurationSettingPublisher(SetConfigurationOption);
+
+			return base.OnStart();
 		}
 
 		public override void Run()

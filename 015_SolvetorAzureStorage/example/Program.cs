@@ -1,7 +1,9 @@
 using System;
+using System.Configuration;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using Microsoft.WindowsAzure;
 using Solvetor.Azure.Storage.DataSources;
 using Solvetor.Azure.Storage.IMPL;
 using Solvetor.Azure.Storage.WorkerRole.Handler;
@@ -16,6 +18,8 @@ namespace Solvetor.Azure.Storage.Example
     {
         public static void Main()
         {
+            CloudStorageAccount.SetConfigurationSettingPublisher((configName, configSetter) =>
+                configSetter(ConfigurationManager.AppSettings[configName]));
             var controller = LocalityController.CreateLocalityController();
             var locality = controller.AddNewLocality(controller.CreateLocality("Black pond", "Oil on the water",
                 "reporter@example.org", "Contamined", "50.10", "14.42", "CZ", "Praha", "Praha", "Stromovka"));

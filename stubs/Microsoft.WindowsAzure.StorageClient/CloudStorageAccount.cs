@@ -1,7 +1,6 @@
 // Stand-in for the Azure SDK 1.x storage client (not served by any registry): development storage
 // only, kept in one folder on this machine, <temp folder>/devstoreaccount1, shared by every process.
 using System;
-using System.Configuration;
 using System.IO;
 using Microsoft.WindowsAzure.StorageClient;
 
@@ -26,12 +25,30 @@ namespace Microsoft.WindowsAzure
         public Uri TableEndpoint { get; private set; }
         public StorageCredentials Credentials { get; private set; }
 
+        private static Action<string, Func<string, bool>> configurationSettingPublisher;
+
         /// <summary>
-        /// Reads the connection string from the running process's appSettings.
+        /// Sets what FromConfigurationSetting asks for a setting's value: it is handed the setting's
+        /// name and a setter that takes the value.
+        /// </summary>
+        public static void SetConfigurationSettingPublisher(Action<string, Func<string, bool>> configurationSettingPublisher)
+        {
+            CloudStorageAccount.configurationSettingPublisher = configurationSettingPublisher;
+        }
+
+        /// <summary>
+        /// Gets the connection string through the publisher set with SetConfigurationSettingPublisher.
         /// </summary>
         public static CloudStorageAccount FromConfigurationSetting(string settingName)
         {
-            var value = ConfigurationManager.AppSettings[settingName];
+            if (configurationSettingPublisher == null)
+                throw new InvalidOperationException("SetConfigurationSettingPublisher needs to be called before FromConfigurationSetting can be used.");
+            string value = null;
+            configurationSettingPublisher(settingName, setValue =>
+            {
+                value = setValue;
+                return true;
+            });
             if (value == null)
                 throw new InvalidOperationException("The configuration setting '" + settingName + "' is missing.");
             if (value.Replace(" ", "") != "UseDevelopmentStorage=true")

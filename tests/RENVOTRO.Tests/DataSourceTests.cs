@@ -1,6 +1,8 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Linq;
+using Microsoft.WindowsAzure;
 using Microsoft.WindowsAzure.StorageClient;
 using RENVOTRO.Data.WindowsAzure;
 using RENVOTRO.Data.WindowsAzure.DataSources;
@@ -12,12 +14,15 @@ using Xunit;
 namespace RENVOTRO.Tests
 {
     /// <summary>
-    /// The tables that the front end creates at its start, and the queue that the worker creates.
+    /// The setting publisher that each start registers, the tables that the front end creates at its
+    /// start, and the queue that the worker creates.
     /// </summary>
     public abstract class StorageTests
     {
         protected StorageTests()
         {
+            CloudStorageAccount.SetConfigurationSettingPublisher((configName, configSetter) =>
+                configSetter(ConfigurationManager.AppSettings[configName]));
             TableCreator.CreateTables();
             new QueueStorage().EnsureQueueExists(QueueStorage.ThumbnailsQueueName);
         }
