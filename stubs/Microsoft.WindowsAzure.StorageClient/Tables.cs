@@ -121,19 +121,38 @@ namespace Microsoft.WindowsAzure.StorageClient
         }
 
         /// <summary>
-        /// Also takes an entity that this context never loaded: its table is then the context's
-        /// IQueryable property of the entity's type.
+        /// Tracks an entity that this context did not load, as in the table named; the etag is not kept.
+        /// </summary>
+        public void AttachTo(string entitySetName, object entity, string etag)
+        {
+            if (GetEntityDescriptor(entity) != null)
+                throw new InvalidOperationException("The context is already tracking the entity.");
+            tables.Add(entity, entitySetName);
+        }
+
+        public bool Detach(object entity)
+        {
+            return tables.Remove(entity);
+        }
+
+        /// <summary>
+        /// Null when this context does not track the entity; the stand-in has no descriptor class, so a
+        /// tracked entity gives its table's name.
+        /// </summary>
+        public object GetEntityDescriptor(object entity)
+        {
+            string table;
+            return tables.TryGetValue(entity, out table) ? table : null;
+        }
+
+        /// <summary>
+        /// Takes only an entity that this context tracks: loaded, added or attached.
         /// </summary>
         public void UpdateObject(object entity)
         {
             string table;
             if (!tables.TryGetValue(entity, out table))
-            {
-                var property = TableProperties(GetType()).FirstOrDefault(p => p.PropertyType.GetGenericArguments()[0].IsAssignableFrom(entity.GetType()));
-                if (property == null)
-                    throw new InvalidOperationException("The context has no table for " + entity.GetType() + ".");
-                table = property.Name;
-            }
+                throw new InvalidOperationException("The context is not currently tracking the entity.");
             changes.Add(Tuple.Create(entity, table, false));
         }
 

@@ -33,6 +33,8 @@ namespace RENVOTRO.Data.WindowsAzure.DataSources
 				context.AddObject(context.LocalityTableName, locality);
 				context.SaveChangesWithRetries(defaultSaveChangesOptions);
 			}else{
+				// The stored row was loaded as another object; the caller's object is written instead.
+				context.Detach(existing);
 				Update(locality);
 			}
 		}
@@ -40,6 +42,8 @@ namespace RENVOTRO.Data.WindowsAzure.DataSources
 		
 		public void Update(ILocality localityEntity)
 		{
+			// An object loaded by another data source or kept in the cache is not tracked here.
+			if (context.GetEntityDescriptor(localityEntity) == null) context.AttachTo(context.LocalityTableName, localityEntity, "*");
 			context.UpdateObject(localityEntity);
 			context.SaveChangesWithRetries(defaultSaveChangesOptions);
 		}

@@ -13,16 +13,19 @@ namespace RENVOTRO.Data.WindowsAzure.DataSources
 	{
 		public void AddOrUpdate(ILocalityPhoto photoEntity)
 		{
-			if(GetPhotoInfo(photoEntity.RowKey, photoEntity.PartitionKey) == null){
+			var existing = GetPhotoInfo(photoEntity.RowKey, photoEntity.PartitionKey);
+			if(existing == null){
 				context.AddObject(context.PhotoTableName, photoEntity);
 				context.SaveChangesWithRetries(defaultSaveChangesOptions);
 			}else{
+				context.Detach(existing);
 				Update(photoEntity);
 			}
 		}
 		
 		public void Update(ILocalityPhoto photoEntity)
 		{
+			if (context.GetEntityDescriptor(photoEntity) == null) context.AttachTo(context.PhotoTableName, photoEntity, "*");
 			context.UpdateObject(photoEntity);
 			context.SaveChangesWithRetries(defaultSaveChangesOptions);
 		}
