@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Microsoft.WindowsAzure.StorageClient;
 using RENVOTRO.Bussiness.Locality.Cache;
 using RENVOTRO.Bussiness.Locality.Controllers;
@@ -69,8 +70,25 @@ namespace RENVOTRO.Tests
             new LocalityDataSource().Update(first);
             cache.ActualizeCacheFromStorage(first.RowKey, country);
             Assert.Equal("First renamed", cache.GetLocality(first.RowKey, country).Name);
+            cache.ActualizeCacheFromStorage(Guid.NewGuid().ToString(), country);
             Assert.Equal(2, cache.GetLocalities(country).Count);
             Assert.True(cache.IsCacheValid);
+
+            Together(() => cache.ActualizeCache(second), () => cache.GetLocalities(country));
+            Assert.Equal(2, cache.GetLocalities(country).Count);
+        }
+
+        /// <summary>
+        /// Runs the two actions side by side, many times each, and throws what either threw.
+        /// </summary>
+        internal static void Together(Action first, Action second)
+        {
+            Exception error = null;
+            var other = new Thread(() => { try { for (var i = 0; i < 20000; i++) second(); } catch (Exception e) { error = e; } });
+            other.Start();
+            try { for (var i = 0; i < 20000; i++) first(); }
+            finally { other.Join(); }
+            if (error != null) throw error;
         }
 
         [Fact]

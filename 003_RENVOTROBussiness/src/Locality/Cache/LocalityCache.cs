@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using RENVOTRO.Bussiness.Locality.API;
 using RENVOTRO.Data.Entities;
 using RENVOTRO.Data.WindowsAzure.DataSources;
@@ -39,9 +40,13 @@ namespace RENVOTRO.Bussiness.Locality.Cache
             localityDataSource.GetAllLocalities().ToList().ForEach(s => this.localities.Add(s));
         }
 
+        /// <summary>
+        /// A copy, taken under the cache's lock, so that readers never meet a list being changed.
+        /// </summary>
         public IList<ILocality> Localities
         {
-            get { return this.localities; }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            get { return new List<ILocality>(this.localities); }
         }
 
         public bool IsCacheValid
@@ -53,6 +58,7 @@ namespace RENVOTRO.Bussiness.Locality.Cache
         /// Replaces all of one country's entries with a fresh read; isCacheValid is false while the
         /// list is being rebuilt.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void ActualizeCacheFromStorage(string countryCode)
         {
             this.isCacheValid = false;
@@ -77,9 +83,9 @@ namespace RENVOTRO.Bussiness.Locality.Cache
         }
         
         /// <summary>
-        /// Removes at most one match, then adds whatever storage returns for the key, even null
-        /// when nothing is found.
+        /// Removes at most one match, then adds what storage returns for the key, if anything.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void ActualizeCacheFromStorage(string localityRowKey, string countryCode)
         {
             this.isCacheValid = false;
@@ -90,7 +96,7 @@ namespace RENVOTRO.Bussiness.Locality.Cache
             if (result.Count() > 0) this.localities.Remove(result.First());
 
             var locality = localityDataSource.GetLocality(localityRowKey, countryCode);
-            localities.Add(locality);
+            if (locality != null) localities.Add(locality);
             
             this.isCacheValid = true;
         }
@@ -99,6 +105,7 @@ namespace RENVOTRO.Bussiness.Locality.Cache
         /// Replaces an entry with the same partition and row keys, or adds it when none matches, so
         /// the same key never appears twice.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void ActualizeCache(ILocality locality)
         {
             this.isCacheValid = false;

@@ -88,8 +88,7 @@ namespace RENVOTRO.Bussiness.Locality.Controllers
         }
 
         /// <summary>
-        /// Returns the cache's own list, not a copy, so changes by the caller alter the cache
-        /// directly.
+        /// Returns a copy of the cache's list, so changes by the caller do not alter the cache.
         /// </summary>
         public System.Collections.Generic.IList<ILocality> GetAllLocalities()
         {
