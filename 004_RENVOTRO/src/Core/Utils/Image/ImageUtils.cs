@@ -27,7 +27,7 @@ namespace RENVOTRO.Core.Utils.Image
             {
                 // When the longer side is already under sizeInPx, the input is returned as it is,
                 // without being scaled or re-encoded. Square images take this branch.
-                if (image.Height < sizeInPx) return input;
+                if (image.Height < sizeInPx) { image.Dispose(); return input; }
                 newHeight = sizeInPx;
                 // Multiplying before dividing keeps integer precision. For example, 750x1000 at
                 // 128 gives a width of 128*750/1000 = 96.
@@ -35,7 +35,7 @@ namespace RENVOTRO.Core.Utils.Image
             }
             else
             {
-                if (image.Width < sizeInPx) return input;
+                if (image.Width < sizeInPx) { image.Dispose(); return input; }
                 newWidth = sizeInPx;
                 // For example, 1000x750 at 128 gives a height of 96. The aspect ratio is kept and
                 // the result is rounded down.
@@ -66,6 +66,8 @@ namespace RENVOTRO.Core.Utils.Image
             finally
             {
                 if (gr != null) gr.Dispose();
+                newImage.Dispose();
+                image.Dispose();
             }
         }
     }
