@@ -15,7 +15,8 @@ namespace RENVOTRO.Handlers
     public abstract class BaseHandler
     {
         #region Members
-        private bool keepRunning;
+        // Set here rather than at the start of Run, so that a Stop that comes first is not undone.
+        private volatile bool keepRunning = true;
         private EventHandler onIdleEventHandler;
         #endregion
 
@@ -105,8 +106,6 @@ namespace RENVOTRO.Handlers
 
             // Startup before looping.
             this.Startup();
-
-            this.keepRunning = true;
 
             while (this.keepRunning)
             {

@@ -65,6 +65,8 @@ namespace RENVOTRO.Worker
 				Thread thread = new Thread(new ThreadStart(h.Run));
 				thread.Start();
 			}
+			// Added after the threads start, so OnStop stops it without a second thread running it.
+			handlers.Add(thumbnailHandler);
 
 			// Returning from Run ends the role instance, so this blocks until the thumbnail thread
 			// finishes.
