@@ -7,5 +7,11 @@ namespace RENVOTRO.Constants
         /// itself.
         /// </summary>
         public static string DataConnectionStringKey  = "DataConnectionString";
+
+        /// <summary>
+        /// Name of the connection string entry for the entity model's database, which the locality
+        /// service reads too.
+        /// </summary>
+        public static string DbConnectionString = "LocalityModelContainer";
     }
 }

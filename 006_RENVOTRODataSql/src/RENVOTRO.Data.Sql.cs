@@ -69,13 +69,12 @@ namespace RENVOTRO.Data.Sql
 
             set
             {
-                // The point is built from this value plus the _longitude field, not the longitude
-                // held in GeoLocationBin. On an entity loaded from the store, read Longitude first
-                // or call SetGeo, or the point gets longitude 0.
+                // The point is built from this value plus the longitude held in GeoLocationBin,
+                // which reading Longitude also keeps in the _longitude field.
                 _latitude = value;
                 this.GeoLocationBin =
                     Microsoft.SqlServer.Types.SqlGeography.Point(_latitude,
-                                                                 _longitude,
+                                                                 Longitude,
                                                                  4326).STAsBinary().Buffer;
                 // Assigning GeoLocationText has no lasting effect, because its getter recomputes
                 // the text.
@@ -95,11 +94,11 @@ namespace RENVOTRO.Data.Sql
             }
             set
             {
-                // Builds the point with the _latitude field, so the same ordering rule as the
-                // Latitude setter applies.
+                // Builds the point with the latitude held in GeoLocationBin, as the Latitude setter
+                // does with the longitude.
                 _longitude = value;
                 this.GeoLocationBin =
-                    Microsoft.SqlServer.Types.SqlGeography.Point(_latitude,
+                    Microsoft.SqlServer.Types.SqlGeography.Point(Latitude,
                                                                  _longitude,
                                                                  4326).STAsBinary().Buffer;
                 GeoLocationText = LatLongToWKT(_latitude, _longitude);

@@ -14,8 +14,10 @@ namespace RENVOTRO.Services
     /// </summary>
     public class LocalityDataServiceContext
     {
-        // The actual instance of the Entity Framework DataService Context
-        private LocalityModelContainer entityFrameworkContext;
+        // The actual instance of the Entity Framework DataService Context, there from the start,
+        // since a create, delete or save may come before the Localities property is read.
+        private LocalityModelContainer entityFrameworkContext =
+            new LocalityModelContainer(ConfigurationManager.ConnectionStrings["LocalityModelContainer"].ConnectionString);
 
         /// <summary>
         /// The DataService Context, defined as a queryable of RENVOTRO.Data.Sql.Locality.
@@ -115,22 +117,25 @@ namespace RENVOTRO.Services
                 var updated = (Locality)resource;
 
                 var query = entityFrameworkContext.Localities.Where(t => t.PartitionKey == updated.PartitionKey && t.RowKey == updated.RowKey);
+                // The stored values are read apart from the tracked resource and copied onto it.
+                ((ObjectQuery<Locality>)query).MergeOption = MergeOption.NoTracking;
 
                 item = query.FirstOrDefault();
+                if (item == null) return resource;
 
-                item.GeoLocationText = updated.GeoLocationText;
-                item.Name = updated.Name;
-                item.PartitionKey = updated.PartitionKey;
-                item.PhotoOrigUrl = updated.PhotoOrigUrl;
-                item.PhotoThumbUrl = updated.PhotoThumbUrl;
-                item.Status = updated.Status;
-                item.SubAdministrativeArea = updated.SubAdministrativeArea;
-                item.AdministrativeArea = updated.AdministrativeArea;
-                item.Adress = updated.Adress;
-                item.Country = updated.Country;
-                item.CountryCode = updated.CountryCode;
-                item.Description = updated.Description;
-                item.FounderEmail = updated.FounderEmail;
+                updated.GeoLocationText = item.GeoLocationText;
+                updated.Name = item.Name;
+                updated.PartitionKey = item.PartitionKey;
+                updated.PhotoOrigUrl = item.PhotoOrigUrl;
+                updated.PhotoThumbUrl = item.PhotoThumbUrl;
+                updated.Status = item.Status;
+                updated.SubAdministrativeArea = item.SubAdministrativeArea;
+                updated.AdministrativeArea = item.AdministrativeArea;
+                updated.Adress = item.Adress;
+                updated.Country = item.Country;
+                updated.CountryCode = item.CountryCode;
+                updated.Description = item.Description;
+                updated.FounderEmail = item.FounderEmail;
 
 
 

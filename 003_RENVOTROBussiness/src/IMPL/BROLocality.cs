@@ -73,9 +73,12 @@ namespace RENVOTRO.Bussiness.IMPL
 
         public Locality UpdateLocality(Locality locality)
         {
-            // This only copies values onto an already tracked entity with the same key; nothing is
-            // saved here.
+            // The stored entity is loaded into this context first, so the values are copied onto it
+            // and saved.
+            DbContext.Localities.Get(locality.RowKey);
             DbContext.Localities.ApplyCurrentValues(locality);
+            DbContext.SaveChanges();
+            DbContext.AcceptAllChanges();
 
             return locality;
         }
@@ -266,7 +269,7 @@ namespace RENVOTRO.Bussiness.IMPL
         public void SetMainPhoto(string localityRowKey, string origImageUri)
         {
             // The locality is assumed to exist; a null result would throw on the next line.
-            var locality = DbContext.Localities.Get(localityRowKey);
+            var locality = DbContext.Localities.Get(Guid.Parse(localityRowKey));
             locality.PhotoOrigUrl = origImageUri;
             // The thumbnail address is derived from the original one, so both must follow the
             // storage naming.
@@ -277,7 +280,8 @@ namespace RENVOTRO.Bussiness.IMPL
 
         public IList<BDOLocalityPhoto> GetPhotos(string localityRowKey)
         {
-            var locality = DbContext.Localities.Get(localityRowKey);
+            var locality = DbContext.Localities.Get(Guid.Parse(localityRowKey));
+            if (locality == null) return new List<BDOLocalityPhoto>();
             var photos = from c in locality.LocalityPhotoes
                          select new BDOLocalityPhoto
                          {
@@ -293,8 +297,8 @@ namespace RENVOTRO.Bussiness.IMPL
         {
             // Parse to Guid
             Guid guid;
-            // An invalid key leaves guid empty, so no locality matches and only a warning is
-            // written.
+            // An invalid key leaves guid empty, so no locality matches and the call fails after a
+            // warning.
             Guid.TryParse(localityRowKey, out guid);
 
             // get db
@@ -324,6 +328,7 @@ namespace RENVOTRO.Bussiness.IMPL
             {
                 // The warning text says photo although this path adds a comment.
                 Trace.TraceWarning("Locality with rowKey " + guid + " not found for adding photo.");
+                throw new ApplicationException("Locality with rowKey " + guid + " not found for adding comment.");
             }
 
             ctx.SaveChanges();
@@ -343,7 +348,8 @@ namespace RENVOTRO.Bussiness.IMPL
 
         public IList<BDOComment> GetComments(string localityRowKey)
         {
-            var locality = DbContext.Localities.Get(localityRowKey);
+            var locality = DbContext.Localities.Get(Guid.Parse(localityRowKey));
+            if (locality == null) return new List<BDOComment>();
             // Comments are read through the navigation property, which loads them from the
             // locality found by key.
             var photos = from c in locality.Comments
