@@ -150,9 +150,16 @@ namespace RENVOTRO.Tests
             locality.Name = "Old mine";
             controller.UpdateLocality(locality);
             Assert.Equal("Old mine", new Library.DataSources.LocalityDataSource().GetLocality(locality.RowKey, country).Name);
+            locality.Name = "Mine again";
+            new Library.DataSources.LocalityDataSource().AddOrUpdate(locality);
+            Assert.Equal("Mine again", new Library.DataSources.LocalityDataSource().GetLocality(locality.RowKey, country).Name);
 
-            Library.IMPL.LocalityCache.GetLocalityCache().ActualizeCacheFromStorage(country);
-            Assert.Equal("Old mine", controller.GetAllLocalities().Single(l => l.RowKey == locality.RowKey).Name);
+            var cache = Library.IMPL.LocalityCache.GetLocalityCache();
+            cache.ActualizeCacheFromStorage(country);
+            Assert.Equal("Mine again", controller.GetAllLocalities().Single(l => l.RowKey == locality.RowKey).Name);
+            cache.ActualizeCacheFromStorage(Guid.NewGuid().ToString(), country);
+            Assert.Single(controller.GetLocalities(country));
+            Together(() => cache.ActualizeCache(locality), () => controller.GetLocalities(country));
         }
 
         [Fact]

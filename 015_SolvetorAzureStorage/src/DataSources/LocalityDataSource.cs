@@ -40,8 +40,9 @@ namespace Solvetor.Azure.Storage.DataSources
                 }
             else
                 {
-                // Updates assume the entity is tracked by this context, which the query above
-                // achieves.
+                // The query above loaded the stored row as another object; the caller's object is
+                // written instead.
+                context.Detach(_existingLocality);
                 Update(locality);
                 }
 
@@ -50,6 +51,8 @@ namespace Solvetor.Azure.Storage.DataSources
 
         public void Update(ILocality localityEntity)
             {
+            // An object loaded by another data source or kept in the cache is not tracked here.
+            if (context.GetEntityDescriptor(localityEntity) == null) context.AttachTo(context.LocalityTableName, localityEntity, "*");
             context.UpdateObject(localityEntity);
             context.SaveChangesWithRetries(defaultSaveChangesOptions);
             }

@@ -2,13 +2,14 @@ using System.Collections.Generic;
 using Solvetor.Azure.Storage.DataSources;
 using Solvetor.Azure.Storage.API;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Solvetor.Azure.Storage.Entities;
 
 namespace Solvetor.Azure.Storage.IMPL
 {
     /// <summary>
     /// Process-wide in-memory copy of all locality records, loaded once from storage at type
-    /// initialisation. The list is not locked.
+    /// initialisation. Its changes and reads of the list are synchronized.
     /// </summary>
     public class LocalityCache : ILocalityCache
     {
@@ -36,6 +37,7 @@ namespace Solvetor.Azure.Storage.IMPL
         /// Actualize Cache for specific country from storage
         /// </summary>
         /// <param name="countryCode">Country code (PartitionKey)</param>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void ActualizeCacheFromStorage(string countryCode)
         {
             // The flag is false only while the list is being changed; the class itself never reads
@@ -66,6 +68,7 @@ namespace Solvetor.Azure.Storage.IMPL
         /// </summary>
         /// <param name="localityRowKey">Locality RowKey</param>
         /// <param name="countryCode">Country code (PartitionKey)</param>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void ActualizeCacheFromStorage(string localityRowKey, string countryCode)
         {
             isCacheValid = false;
@@ -77,8 +80,8 @@ namespace Solvetor.Azure.Storage.IMPL
                 localities.Remove(localitiesToRemove.First());
 
             var loc = localityDataSource.GetLocality(localityRowKey, countryCode);
-            // Adds whatever storage returns, which may be null if the record no longer exists.
-            localities.Add(loc);
+            // Adds what storage returns, nothing if the record no longer exists.
+            if (loc != null) localities.Add(loc);
 
             isCacheValid = true;
         }
@@ -87,6 +90,7 @@ namespace Solvetor.Azure.Storage.IMPL
         /// Actualize Cache with new Locality
         /// </summary>
         /// <param name="locality">Locality to put into cache</param>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void ActualizeCache(ILocality locality)
         {
             isCacheValid = false;
@@ -129,10 +133,11 @@ namespace Solvetor.Azure.Storage.IMPL
 
         public IList<ILocality> Localities
         {
+            [MethodImpl(MethodImplOptions.Synchronized)]
             get
             {
-                // Returns the live list, not a copy; callers that change it change the cache.
-                return localities;
+                // Returns a copy, so readers never meet the list being changed.
+                return new List<ILocality>(localities);
             }
         }
         
