@@ -59,10 +59,11 @@ namespace Solvetor.Azure.Storage.IMPL
         /// </summary>
         public ILocality AddNewLocality(ILocality locality)
         {
-            // The cache is updated before storage, so if the storage write throws, the cache still
-            // holds the unsaved locality.
-            cache.ActualizeCache(locality);
-            return localityDataSource.AddOrUpdate(locality);
+            // Storage is written first, so if the write throws, the cache does not hold the unsaved
+            // locality.
+            var added = localityDataSource.AddOrUpdate(locality);
+            cache.ActualizeCache(added);
+            return added;
         }
 
         /// <summary>
@@ -70,8 +71,8 @@ namespace Solvetor.Azure.Storage.IMPL
         /// </summary>
         public void UpdateLocality(ILocality locality)
         {
-            cache.ActualizeCache(locality);
             localityDataSource.Update(locality);
+            cache.ActualizeCache(locality);
         }
 
         /// <summary>

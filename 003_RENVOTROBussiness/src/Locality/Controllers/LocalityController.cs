@@ -66,25 +66,24 @@ namespace RENVOTRO.Bussiness.Locality.Controllers
         }
 
         /// <summary>
-        /// The cache is updated before storage, so if AddOrUpdate throws, the cache still holds a
-        /// locality that storage does not.
+        /// Storage is written first, so if AddOrUpdate throws, the cache holds no locality that
+        /// storage does not.
         /// </summary>
         public void AddNewLocality(ILocality locality)
         {
-            cache.ActualizeCache(locality);
-
             localityDataSource.AddOrUpdate(locality);
+
+            cache.ActualizeCache(locality);
         }
 
         /// <summary>
-        /// As with AddNewLocality, the cache is changed first and keeps the new values even if
-        /// Update fails.
+        /// As with AddNewLocality, storage is written first and the cache only after it.
         /// </summary>
         public void UpdateLocality(ILocality locality)
         {
-            cache.ActualizeCache(locality);
-
             localityDataSource.Update(locality);
+
+            cache.ActualizeCache(locality);
         }
 
         /// <summary>
