@@ -30,20 +30,20 @@ namespace Solvetor.Azure.Storage.Utils.Image
                 // An image smaller than the target is returned as the input stream itself, not
                 // re-encoded; a side equal to the target is still redrawn.
                 if (img.Width < sizeInPx)
-                    return input;
+                    { img.Dispose(); return input; }
 
                 thumbnailWidth = sizeInPx;
                 // Integer division keeps the aspect ratio, rounding down: 1600x1200 at 800 gives
-                // 800x600. A very thin image can round to 0 and make the Bitmap constructor throw.
-                thumbnailHeight = (sizeInPx * img.Height) / img.Width;
+                // 800x600. A very thin image keeps at least 1 px.
+                thumbnailHeight = System.Math.Max(1, (sizeInPx * img.Height) / img.Width);
             }
             else
             {
                 if (img.Height < sizeInPx)
-                    return input;
+                    { img.Dispose(); return input; }
 
                 thumbnailHeight = sizeInPx;
-                thumbnailWidth = (sizeInPx * img.Width) / img.Height;
+                thumbnailWidth = System.Math.Max(1, (sizeInPx * img.Width) / img.Height);
             }
 
             Bitmap newImage = new Bitmap(thumbnailWidth, thumbnailHeight);
@@ -66,6 +66,8 @@ namespace Solvetor.Azure.Storage.Utils.Image
             finally
             {
                 if (graphic != null) graphic.Dispose();
+                newImage.Dispose();
+                img.Dispose();
             }
         }
     }
