@@ -15,7 +15,8 @@ namespace Solvetor.Azure.Storage.WorkerRole.Handler
     public abstract class BaseHandler
     {
 
-        private bool keepRunning;
+        // Set here rather than at the start of Run, so that a Stop that comes first is not undone.
+        private volatile bool keepRunning = true;
         public event EventHandler OnIdle;
         protected IQueueStorage Queue { get; set; }
 
@@ -52,7 +53,6 @@ namespace Solvetor.Azure.Storage.WorkerRole.Handler
             // The queue must exist before the first GetMessage.
             Startup();
 
-            keepRunning = true;
             while (keepRunning)
             {
                 var message = Queue.GetMessage(QueueName);
