@@ -121,7 +121,7 @@ namespace Microsoft.WindowsAzure.StorageClient
         }
 
         /// <summary>
-        /// Tracks an entity that this context did not load, as in the table named; the etag is not kept.
+        /// Tracks an entity that this context did not load, as a row of the table named; the etag is not kept.
         /// </summary>
         public void AttachTo(string entitySetName, object entity, string etag)
         {
