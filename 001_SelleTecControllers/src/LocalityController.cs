@@ -21,9 +21,8 @@ namespace SelleTec.Controllers
 
         public void AddLocalityPhoto( string localityRowKey, Stream photoStream, string filename, string description )
         {
-            // The returned photo URI is kept only in a local, so no place record is updated with
-            // it here.
-            string photoUri = photoBlobService.UploadPhoto( localityRowKey, photoStream, filename, description );
+            // The returned photo URI is not kept, so no place record is updated with it here.
+            photoBlobService.UploadPhoto( localityRowKey, photoStream, filename, description );
         }
 
         public LocalityEntity GetLocality( string rowKey, string partitionKey )
