@@ -23,7 +23,7 @@ namespace RENVOTRO.Bussiness.Controllers
 
         public void AddLocalityPhoto(string localityRowKey, Stream photoStream, string filename, string description)
         {
-            var URI = _photoStorage.UploadPhoto(localityRowKey, photoStream, filename, description);
+            _photoStorage.UploadPhoto(localityRowKey, photoStream, filename, description);
         }
 
         /// <summary>

@@ -66,9 +66,7 @@ namespace RENVOTRO.Bussiness.IMPL
         {
             var localities = from l in Localities where l.RowKey == rowKey select l;
 
-            Locality locality = localities.FirstOrDefault();
-
-            return locality;
+            return localities.FirstOrDefault();
         }
 
         public Locality UpdateLocality(Locality locality)
@@ -116,7 +114,7 @@ namespace RENVOTRO.Bussiness.IMPL
 
                 // The point is built as (latitude, longitude) with SRID 4326, so STDistance
                 // returns metres; Lat and Long are read back as columns 5 and 6.
-                const string sqlQuery2 = "select RowKey, PartitionKey, Name, Description, Status, GeoLocation.Lat Lat, GeoLocation.Long Long, " +
+                const string sqlQuery = "select RowKey, PartitionKey, Name, Description, Status, GeoLocation.Lat Lat, GeoLocation.Long Long, " +
                                        "PhotoOrigUrl, PhotoThumbUrl, CountryCode, AdministrativeArea, SubAdministrativeArea, Adress, " +
                                        "InsertDate, ModifyDate, User_Id, Country, " +
                                        "geography::Point(@lat, @lng, 4326).STDistance(GeoLocation) as Distance " +                                       
@@ -125,7 +123,7 @@ namespace RENVOTRO.Bussiness.IMPL
 
                 // Each point needs its own parameter pair because the query names the same values
                 // twice, @lat/@lng and @latt/@lngg.
-                command = new SqlCommand(sqlQuery2);
+                command = new SqlCommand(sqlQuery);
                 command.Parameters.Add(new SqlParameter("@lat", SqlDbType.Float));
                 command.Parameters.Add(new SqlParameter("@latt", SqlDbType.Float));
                 command.Parameters["@lat"].Value = latitude;
@@ -231,15 +229,14 @@ namespace RENVOTRO.Bussiness.IMPL
             Guid.TryParse(localityRowKey, out guid);
             var localities = from l in ctx.Localities where l.RowKey == guid select l;
 
-            Locality locality;
-            locality = localities.FirstOrDefault();
+            Locality locality = localities.FirstOrDefault();
 
             // get user
             var users = from c in ctx.User where c.Id == user select c;
-            UserInfo ui = users.FirstOrDefault();
-            if (ui != null)
+            UserInfo userInfo = users.FirstOrDefault();
+            if (userInfo != null)
             {
-                ui.LocalityPhoto.Add(photo);
+                userInfo.LocalityPhoto.Add(photo);
             }
             
             // Upravíme navigační vlastnnost
@@ -352,7 +349,7 @@ namespace RENVOTRO.Bussiness.IMPL
             if (locality == null) return new List<BDOComment>();
             // Comments are read through the navigation property, which loads them from the
             // locality found by key.
-            var photos = from c in locality.Comments
+            var comments = from c in locality.Comments
                          select new BDOComment
                          {
                              Id = c.Id,
@@ -361,7 +358,7 @@ namespace RENVOTRO.Bussiness.IMPL
                              Text = c.Text,
                              UserId = c.User_Id
                          };
-            return photos.ToList();
+            return comments.ToList();
         }
     }
 }

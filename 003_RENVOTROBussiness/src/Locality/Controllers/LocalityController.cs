@@ -61,8 +61,7 @@ namespace RENVOTRO.Bussiness.Locality.Controllers
 
         public ILocality CreateLocality()
         {
-            ILocality locality = LocalityEntity.CreateLocalityEntity();
-            return locality;
+            return LocalityEntity.CreateLocalityEntity();
         }
 
         /// <summary>
@@ -96,8 +95,7 @@ namespace RENVOTRO.Bussiness.Locality.Controllers
 
         public ILocality GetLocality(string rowKey, string partitionKey)
         {
-            ILocality locality = null;
-            locality = cache.GetLocality(rowKey, partitionKey);
+            ILocality locality = cache.GetLocality(rowKey, partitionKey);
             if (locality != null)
                 return locality;
 
@@ -110,8 +108,7 @@ namespace RENVOTRO.Bussiness.Locality.Controllers
         /// </summary>
         public System.Collections.Generic.IList<ILocality> GetLocalities(string countryCode)
         {
-            System.Collections.Generic.IList<ILocality> localities = null;
-            localities = cache.GetLocalities(countryCode);
+            System.Collections.Generic.IList<ILocality> localities = cache.GetLocalities(countryCode);
             if (localities != null)
                 return localities;
 
