@@ -31,7 +31,7 @@ namespace RENVOTRO.Core.Utils.Image
                 newHeight = sizeInPx;
                 // Multiplying before dividing keeps integer precision. For example, 750x1000 at
                 // 128 gives a width of 128*750/1000 = 96.
-                newWidth = System.Math.Max(1, (int)(sizeInPx * image.Width / image.Height));
+                newWidth = System.Math.Max(1, sizeInPx * image.Width / image.Height);
             }
             else
             {
@@ -39,7 +39,7 @@ namespace RENVOTRO.Core.Utils.Image
                 newWidth = sizeInPx;
                 // For example, 1000x750 at 128 gives a height of 96. The aspect ratio is kept and
                 // the result is rounded down, to 1 px at the least.
-                newHeight = System.Math.Max(1, (int)(sizeInPx * image.Height / image.Width));
+                newHeight = System.Math.Max(1, sizeInPx * image.Height / image.Width);
             }
 
 

@@ -34,9 +34,9 @@ namespace RENVOTRO.Data.WindowsAzure.Utils
             // include unused bytes past the written length.
             string Xml = Encoding.UTF8.GetString(memIO.GetBuffer());
             // Cutting to the first '<' drops the UTF-8 byte order mark that the writer emits.
-            Xml = Xml.Substring(Xml.IndexOf(Convert.ToChar(60)));
+            Xml = Xml.Substring(Xml.IndexOf('<'));
             // Cutting after the last '>' drops the trailing buffer padding.
-            Xml = Xml.Substring(0, (Xml.LastIndexOf(Convert.ToChar(62)) + 1));
+            Xml = Xml.Substring(0, (Xml.LastIndexOf('>') + 1));
             return Xml;
         }
     }
