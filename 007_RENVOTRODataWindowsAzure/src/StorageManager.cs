@@ -41,8 +41,8 @@ namespace RENVOTRO.Data.WindowsAzure
             CloudQueueClient queueStorage = storageAccount.CreateCloudQueueClient();
             // The queue name must match what producers and consumers use, or jobs are written to a
             // queue nobody reads.
-            CloudQueue waterMarkjobQueue = queueStorage.GetQueueReference(Constants.StorageQueuesNames.PhotoThumbnailsQueue);
-            waterMarkjobQueue.CreateIfNotExist();
+            CloudQueue thumbnailJobQueue = queueStorage.GetQueueReference(Constants.StorageQueuesNames.PhotoThumbnailsQueue);
+            thumbnailJobQueue.CreateIfNotExist();
         }
 
         /// <summary>

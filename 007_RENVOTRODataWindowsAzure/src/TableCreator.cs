@@ -12,7 +12,7 @@ namespace RENVOTRO.Data.WindowsAzure
 		/// </summary>
 		public static void CreateTables()
 		{
-			var account = CloudStorageAccount.FromConfigurationSetting("DataConnectionString");
+			var account = CloudStorageAccount.FromConfigurationSetting(ConfigurationConstants.DataConnectionStringKey);
 			CloudTableClient.CreateTablesFromModel(typeof(RenvotroDataContext), account.TableEndpoint.AbsoluteUri, account.Credentials);
 		}
 	}

@@ -10,7 +10,7 @@ namespace RENVOTRO.Data.WindowsAzure.DataContext
 	{
 		public RenvotroDataContext(string baseAddress, StorageCredentials credentials) : base(baseAddress, credentials) { }
 
-		private readonly string photoTableName = "Photos";
+		private readonly string photoTableName = Constants.StorageTablesNames.photoTableName;
 		public IQueryable<PhotoEntity> Photos
 		{
 			get
@@ -20,7 +20,7 @@ namespace RENVOTRO.Data.WindowsAzure.DataContext
 				return CreateQuery<PhotoEntity>(PhotoTableName);
 			}
 		}
-		private readonly string localityTableName = "Localities";
+		private readonly string localityTableName = Constants.StorageTablesNames.localityTableName;
 		public IQueryable<LocalityEntity> Localities
 		{
 			get
@@ -57,7 +57,7 @@ namespace RENVOTRO.Data.WindowsAzure.DataContext
 			{
 				// Turns not-found or "Input" errors into default(T). The InnerException check
 				// would fail if InnerException were null.
-				if (ex.InnerException.Message.Contains("ResourceNotFound") || ex.Response.StatusCode == 404 || ex.InnerException.Message.Contains("Input"))
+				if (ex.InnerException.Message.Contains("ResourceNotFound") || ex.Response.StatusCode == (int)System.Net.HttpStatusCode.NotFound || ex.InnerException.Message.Contains("Input"))
 					return default(T);
 				else
 					throw;
@@ -74,7 +74,7 @@ namespace RENVOTRO.Data.WindowsAzure.DataContext
 			{
 				// Same rule as GetSingleRecord, but matches "Resource not found" text, and gives
 				// an empty array, never null.
-				if (ex.InnerException.Message.Contains("Resource not found") || ex.Response.StatusCode == 404 || ex.InnerException.Message.Contains("Input"))
+				if (ex.InnerException.Message.Contains("Resource not found") || ex.Response.StatusCode == (int)System.Net.HttpStatusCode.NotFound || ex.InnerException.Message.Contains("Input"))
 					return new T[0];
 				else
 					throw;

@@ -15,7 +15,7 @@ namespace RENVOTRO.Data.WindowsAzure.DataSources
         {
             // Every data source reads the same "DataConnectionString" setting, so a missing
             // setting fails here on construction.
-            this.account = CloudStorageAccount.FromConfigurationSetting("DataConnectionString");
+            this.account = CloudStorageAccount.FromConfigurationSetting(ConfigurationConstants.DataConnectionStringKey);
             this.context = new RenvotroDataContext(this.account.TableEndpoint.ToString(), account.Credentials);
             // Lets entities that lack some stored properties still load instead of throwing during
             // materialization.

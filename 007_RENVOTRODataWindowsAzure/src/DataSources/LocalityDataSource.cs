@@ -19,10 +19,10 @@ namespace RENVOTRO.Data.WindowsAzure.DataSources
 	{
 		public void AddOrUpdate(ILocality locality)
 		{
-			var locality1 = (from l in context.Localities where l.PartitionKey == locality.PartitionKey && l.RowKey == locality.RowKey select l);
+			var query = (from l in context.Localities where l.PartitionKey == locality.PartitionKey && l.RowKey == locality.RowKey select l);
 			ILocality existing = null;
 			// A blank RowKey always counts as new, without querying the table.
-			if (!string.IsNullOrEmpty(locality.RowKey)) existing = locality1.FirstOrDefault();
+			if (!string.IsNullOrEmpty(locality.RowKey)) existing = query.FirstOrDefault();
 			
 			if(existing == null){
 				// A new record gets a fresh GUID row key and a partition derived from its country,

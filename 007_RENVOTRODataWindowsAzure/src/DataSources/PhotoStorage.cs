@@ -22,27 +22,24 @@ namespace RENVOTRO.Data.WindowsAzure.DataSources
 
 		public PhotoStorage()
 		{
-			this.storageAccount = CloudStorageAccount.FromConfigurationSetting("DataConnectionString");
+			this.storageAccount = CloudStorageAccount.FromConfigurationSetting(ConfigurationConstants.DataConnectionStringKey);
 			this.blobStorage = storageAccount.CreateCloudBlobClient();
 			this.queueStorage = new QueueStorage(storageAccount);
 		}
 
 		public CloudBlob GetPhotoBlob(string blobName, string localityRowKey)
 		{
-			var retval = this.blobStorage.GetBlobReference(GetPhotoUrl(localityRowKey, blobName));
-			return retval;
+			return this.blobStorage.GetBlobReference(GetPhotoUrl(localityRowKey, blobName));
 		}
 
 		public CloudBlob GetPhotoThumbnailBlob(string blobName, string localityRowKey)
 		{
-			var retval = this.blobStorage.GetBlobReference(GetPhotoThumbnailUrl(localityRowKey, blobName));
-			return retval;
+			return this.blobStorage.GetBlobReference(GetPhotoThumbnailUrl(localityRowKey, blobName));
 		}
 
 		public CloudBlob GetPhotoThumbnail(string blobName, string localityRowId)
 		{
-			var retval = this.blobStorage.GetBlobReference(GetPhotoThumbnailUrl(localityRowId, blobName));
-			return retval;
+			return this.blobStorage.GetBlobReference(GetPhotoThumbnailUrl(localityRowId, blobName));
 		}
 
 		public string UploadPhoto(string localityRowKey, Stream fileStream, string filename, string description)
@@ -96,9 +93,8 @@ namespace RENVOTRO.Data.WindowsAzure.DataSources
 
 		private static string CreateBlobName(string localityRowId)
 		{
-			// "{0:10}" is a custom format with no digit placeholder, so the ticks print as the
-			// literal "10"; the GUID alone keeps names unique. The localityRowId argument is not
-			// used.
+			// "{0:10}" is a custom format, so the ticks print after a literal "1"; the GUID alone
+			// keeps names unique. The localityRowId argument is not used.
 			return String.Format("{0:10}_{1}", DateTime.Now.Ticks, Guid.NewGuid());
 		}
 

@@ -17,7 +17,7 @@ namespace RENVOTRO.Data.WindowsAzure.DataSources
         private readonly CloudQueueClient client;
 
         public QueueStorage()
-            : this(CloudStorageAccount.FromConfigurationSetting("DataConnectionString"))
+            : this(CloudStorageAccount.FromConfigurationSetting(ConfigurationConstants.DataConnectionStringKey))
         {
         }
 

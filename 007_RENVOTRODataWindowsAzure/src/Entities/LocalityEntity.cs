@@ -20,8 +20,7 @@ namespace RENVOTRO.Data.WindowsAzure.Entities
 		
 		public static LocalityEntity CreateLocalityEntity()
 		{
-			LocalityEntity localityEntity = new LocalityEntity();
-			return localityEntity;
+			return new LocalityEntity();
 		}
 
 		private string _Name;
