@@ -80,8 +80,8 @@ namespace RENVOTRO.FrontEndMVC.Controllers
         [HttpPost]
         public ActionResult AddLocalityPhotos(List<object> items)
         {
-            ILocality lokality = (ILocality) TempData["locality"];
-            this.localityController.AddNewLocality(lokality);
+            ILocality locality = (ILocality) TempData["locality"];
+            this.localityController.AddNewLocality(locality);
 
             var files = this.Request.Files;
             for (int i = 0; i < files.Count; i++)
@@ -90,14 +90,14 @@ namespace RENVOTRO.FrontEndMVC.Controllers
                 // Empty file inputs post a part with zero length; those are skipped.
                 if (file.ContentLength > 0)
                 {
-                    var fileName =string.Empty;
+                    var description = string.Empty;
                     // Some browsers send the full client path, so only the file name part is kept.
-                    var description = Path.GetFileName(file.FileName);
+                    var fileName = Path.GetFileName(file.FileName);
 
                     // A photo controller is created for each file, bound to the same locality.
                     RENVOTRO.Bussiness.Locality.API.IPhotoController photoController =
-                        RENVOTRO.Bussiness.Locality.Controllers.PhotoController.Create(lokality);
-                    photoController.AddLocalityPhoto(lokality.RowKey, file.InputStream, description, fileName);
+                        RENVOTRO.Bussiness.Locality.Controllers.PhotoController.Create(locality);
+                    photoController.AddLocalityPhoto(locality.RowKey, file.InputStream, fileName, description);
                 }
             }
 
