@@ -1,10 +1,11 @@
 #!/usr/bin/env bash
-# Starts the front end: fastcgi-mono-server4 serving the built web app (008, built by `dotnet test
-# Backend.sln` or `dotnet build Backend.sln`), behind nginx on 127.0.0.1:$PORT (8080 when unset).
+# Starts the front end: fastcgi-mono-server4 serving the built web app (RENVOTRO.FrontEndMVC, built
+# by `dotnet test Backend.sln` or `dotnet build Backend.sln`), behind nginx on 127.0.0.1:$PORT (8080
+# when unset).
 # Start the worker first (./run-worker.sh): it creates the queue that photo uploads write to.
 cd "$(dirname "$0")" || exit 1
 port=${PORT:-8080}
-app=$PWD/008_RENVOTROFrontEndMVCControllers
+app=$PWD/RENVOTRO.FrontEndMVC
 run=$(mktemp -d)
 cat > "$run/nginx.conf" <<EOF
 daemon off;
