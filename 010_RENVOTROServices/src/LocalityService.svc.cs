@@ -86,8 +86,6 @@ namespace RENVOTRO.Services
         /// </summary>
         public object GetResource(IQueryable query, string fullTypeName)
         {
-            ObjectQuery<Locality> lquery = query as ObjectQuery<Locality>;
-
             var enumerator = query.GetEnumerator();
 
             if (!enumerator.MoveNext())
@@ -112,15 +110,13 @@ namespace RENVOTRO.Services
         {
             if (resource is Locality)
             {
-                var item = (Locality)resource;
-
                 var updated = (Locality)resource;
 
                 var query = entityFrameworkContext.Localities.Where(t => t.PartitionKey == updated.PartitionKey && t.RowKey == updated.RowKey);
                 // The stored values are read apart from the tracked resource and copied onto it.
                 ((ObjectQuery<Locality>)query).MergeOption = MergeOption.NoTracking;
 
-                item = query.FirstOrDefault();
+                var item = query.FirstOrDefault();
                 if (item == null) return resource;
 
                 updated.GeoLocationText = item.GeoLocationText;
