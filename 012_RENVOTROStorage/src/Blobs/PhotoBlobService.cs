@@ -28,8 +28,7 @@ namespace RENVOTRO_Storage.Blobs
     public CloudBlob GetPhotoThumbnail(string localityRowId, string blobName)
     {
       CreateOnceContainerAndQueue();
-      CloudBlob thumbnail = blobStorage.GetBlobReference(GetPhotoThumbnailUrl(localityRowId, blobName));
-      return thumbnail;
+      return blobStorage.GetBlobReference(GetPhotoThumbnailUrl(localityRowId, blobName));
     }
 
     public string UploadPhoto(string localityRowKey, Stream fileStream, string filename, string description)
@@ -87,8 +86,8 @@ namespace RENVOTRO_Storage.Blobs
 
     private static string CreateBlobName(string localityRowId)
     {
-      // The format "{0:10}" is a custom numeric format, not a width, so the ticks part is the
-      // literal text it yields.
+      // The format "{0:10}" is a custom numeric format, not a width, so the ticks print after a
+      // literal "1".
       return string.Format("{0:10}_{1}", DateTime.Now.Ticks, Guid.NewGuid());
     }
 
@@ -113,11 +112,11 @@ namespace RENVOTRO_Storage.Blobs
           blobStorage = account.CreateCloudBlobClient();
           CloudBlobContainer container = blobStorage.GetContainerReference(PhotoContainerName);
           container.CreateIfNotExist();
-          BlobContainerPermissions data = container.GetPermissions();
+          BlobContainerPermissions permissions = container.GetPermissions();
           // Makes the whole "photos" container publicly readable, so the returned paths can be
           // served straight to clients.
-          data.PublicAccess = BlobContainerPublicAccessType.Container;
-          container.SetPermissions(data);
+          permissions.PublicAccess = BlobContainerPublicAccessType.Container;
+          container.SetPermissions(permissions);
 
           queueStorage = account.CreateCloudQueueClient();
           CloudQueue queue = queueStorage.GetQueueReference(PhotoThumbnailQueueName);

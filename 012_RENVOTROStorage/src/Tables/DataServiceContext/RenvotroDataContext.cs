@@ -68,7 +68,7 @@ namespace RENVOTRO_Storage.Tables.DataServiceContext
       {
         // Checks both message text and status code, since the not-found signal can arrive either
         // way; InnerException and Response are read without null checks.
-        if (dsqex.InnerException.Message.Contains("ResourceNotFound") || dsqex.Response.StatusCode == 404 ||
+        if (dsqex.InnerException.Message.Contains("ResourceNotFound") || dsqex.Response.StatusCode == (int)System.Net.HttpStatusCode.NotFound ||
           dsqex.InnerException.Message.Contains("Input"))
         {
           return default(T); //Resource not found. == no error
@@ -91,7 +91,7 @@ namespace RENVOTRO_Storage.Tables.DataServiceContext
       {
         // The text looked for here is "Resource not found", not "ResourceNotFound" as in
         // GetSingleRecord, so the two can differ on the same error.
-        if (dsqex.InnerException.Message.Contains("Resource not found") || dsqex.Response.StatusCode == 404 ||
+        if (dsqex.InnerException.Message.Contains("Resource not found") || dsqex.Response.StatusCode == (int)System.Net.HttpStatusCode.NotFound ||
           dsqex.InnerException.Message.Contains("Input"))
         {
           return new T[0]; //Resource not found. == no error
