@@ -61,7 +61,7 @@ namespace RENVOTRO_Worker1
                         Thread.Sleep(1000);
                     }
                 }
-                catch (global::System.Exception ex)
+                catch (Exception ex)
                 {
                     // Waits before logging so a persistent fault, such as bad XML or a missing
                     // source blob, does not spin the loop; the message is not deleted and comes
@@ -91,7 +91,7 @@ namespace RENVOTRO_Worker1
 
             photoBlobThumb.UploadFromStream(photoThumbStream);
 
-            byte[] ba2 = photoBlobThumb.DownloadByteArray();
+            photoBlobThumb.DownloadByteArray();
 
             Trace.TraceInformation(string.Format("Done with '{0}'", PhotoBlobService.GetPhotoThumbnailUrl(jobMsg.LocalityRowId, jobMsg.PhotoBlobName)));
         }
@@ -123,12 +123,12 @@ namespace RENVOTRO_Worker1
                     photoContainer.CreateIfNotExist();
 
                     // Enable public access on the photo container.
-                    BlobContainerPermissions tContainerPermissions = photoContainer.GetPermissions();
+                    BlobContainerPermissions containerPermissions = photoContainer.GetPermissions();
                     // Container-level public access lets anyone list and read the blobs in the
                     // photo container anonymously.
-                    tContainerPermissions.PublicAccess = BlobContainerPublicAccessType.Container;
-                    photoContainer.SetPermissions(tContainerPermissions);
-                    tContainerPermissions = photoContainer.GetPermissions();
+                    containerPermissions.PublicAccess = BlobContainerPublicAccessType.Container;
+                    photoContainer.SetPermissions(containerPermissions);
+                    containerPermissions = photoContainer.GetPermissions();
 
                     photoThumbnailJobQueue.CreateIfNotExist();
 
