@@ -28,7 +28,7 @@ namespace Solvetor.Azure.Storage.DataSources
             {
             // Reads the connection string from configuration, so this throws if the setting or its
             // publisher is not set up.
-            storageAccount = CloudStorageAccount.FromConfigurationSetting("DataConnectionString");
+            storageAccount = CloudStorageAccount.FromConfigurationSetting(ConfigurationConstants.DataConnectionStringKey);
             blobStorage = storageAccount.CreateCloudBlobClient();
             queueStorage = new QueueStorage(storageAccount);
             }
@@ -76,16 +76,14 @@ namespace Solvetor.Azure.Storage.DataSources
             {
             string containerName = CreateOriginalPhotoContainerName(localityRowKey);
             CloudBlobContainer container = GetPhotoContainer(containerName);
-            CloudBlockBlob photoBlob = container.GetBlockBlobReference(blobName);
-            return photoBlob;
+            return container.GetBlockBlobReference(blobName);
             }
 
         public CloudBlob GetPhotoThumbnailBlob(string blobName, string localityRowKey)
             {
             string containerName = CreateThumbnailContainerName(localityRowKey);
             CloudBlobContainer container = GetPhotoContainer(containerName);
-            CloudBlockBlob photoBlob = container.GetBlockBlobReference(blobName);
-            return photoBlob;
+            return container.GetBlockBlobReference(blobName);
             }
 
         /// <summary>
@@ -120,9 +118,7 @@ namespace Solvetor.Azure.Storage.DataSources
             CloudBlobDirectory directory = blobStorage.GetBlobDirectoryReference(CreateThumbnailContainerName(localityRowKey));
 
             IEnumerable<IListBlobItem> blobSegment = directory.ListBlobs();
-            List<IListBlobItem> result = new List<IListBlobItem>(blobSegment);
-
-            return result;
+            return new List<IListBlobItem>(blobSegment);
             }
 
         public void DeletePhotoUri(Uri uri)

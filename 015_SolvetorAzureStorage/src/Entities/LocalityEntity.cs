@@ -31,8 +31,7 @@ namespace Solvetor.Azure.Storage.Entities
         #endregion
         public static LocalityEntity CreateLocalityEntity()
             {
-            LocalityEntity locality = new LocalityEntity();
-            return locality;
+            return new LocalityEntity();
             }
 
         #region methods

@@ -30,19 +30,19 @@ namespace Solvetor.Azure.Storage.IMPL
             string localityStatus, string latitude, string longitude, string countryCode,
             string countryAdministrativeArea, string countryCity, string place)
         {
-            ILocality bdo = CreateLocality();
-            bdo.Name = name;
-            bdo.Description = description;
-            bdo.EmailFounder = founderEmail;
-            bdo.LocalityStatus = localityStatus;
-            bdo.Latitude = latitude;
-            bdo.Longitude = longitude;
-            bdo.CountryCode = countryCode;
-            bdo.CountryAdministrativeArea = countryAdministrativeArea;
-            bdo.CountryCity = countryCity;
-            bdo.Place = place;
+            ILocality locality = CreateLocality();
+            locality.Name = name;
+            locality.Description = description;
+            locality.EmailFounder = founderEmail;
+            locality.LocalityStatus = localityStatus;
+            locality.Latitude = latitude;
+            locality.Longitude = longitude;
+            locality.CountryCode = countryCode;
+            locality.CountryAdministrativeArea = countryAdministrativeArea;
+            locality.CountryCity = countryCity;
+            locality.Place = place;
            
-            return bdo;
+            return locality;
         }
 
         /// <summary>
@@ -50,8 +50,7 @@ namespace Solvetor.Azure.Storage.IMPL
         /// </summary>
         public ILocality CreateLocality()
         {
-            ILocality bdo = LocalityEntity.CreateLocalityEntity();
-            return bdo;
+            return LocalityEntity.CreateLocalityEntity();
         }
 
         /// <summary>
@@ -88,8 +87,7 @@ namespace Solvetor.Azure.Storage.IMPL
         /// </summary>
         public ILocality GetLocality(string rowKey, string partitionKey)
         {
-            ILocality locality = null;
-            locality = cache.GetLocality(rowKey, partitionKey);
+            ILocality locality = cache.GetLocality(rowKey, partitionKey);
             if (locality != null)
                 return locality;
             else
@@ -101,8 +99,7 @@ namespace Solvetor.Azure.Storage.IMPL
         /// </summary>
         public IList<ILocality> GetLocalities(string countryCode)
         {
-            IList<ILocality> localities = null;
-            localities = cache.GetLocalities(countryCode);
+            IList<ILocality> localities = cache.GetLocalities(countryCode);
             // The cache returns an empty list rather than null, so this fallback is never taken
             // and a country missing from the cache gives an empty result.
             if (localities != null)

@@ -35,8 +35,8 @@ namespace Solvetor.Azure.Storage.Utils
             string xml = Encoding.UTF8.GetString(memoryStream.GetBuffer());
             // Cut to the first '<' and the last '>' to drop the byte order mark in front and the
             // zero bytes behind.
-            xml = xml.Substring(xml.IndexOf(Convert.ToChar(60)));
-            xml = xml.Substring(0, (xml.LastIndexOf(Convert.ToChar(62)) + 1));
+            xml = xml.Substring(xml.IndexOf('<'));
+            xml = xml.Substring(0, (xml.LastIndexOf('>') + 1));
             return xml;
         }
     }
