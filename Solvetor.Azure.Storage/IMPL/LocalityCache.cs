@@ -53,9 +53,9 @@ namespace Solvetor.Azure.Storage.IMPL
             }
             
             //Add 
-            var loc = localityDataSource.GetLocalities(countryCode);
+            var storedLocalities = localityDataSource.GetLocalities(countryCode);
 
-            foreach (var locality in loc)
+            foreach (var locality in storedLocalities)
             {
                 localities.Add(locality);
             }
@@ -79,9 +79,9 @@ namespace Solvetor.Azure.Storage.IMPL
             if (localitiesToRemove.Count() > 0)
                 localities.Remove(localitiesToRemove.First());
 
-            var loc = localityDataSource.GetLocality(localityRowKey, countryCode);
+            var storedLocality = localityDataSource.GetLocality(localityRowKey, countryCode);
             // Adds what storage returns, nothing if the record no longer exists.
-            if (loc != null) localities.Add(loc);
+            if (storedLocality != null) localities.Add(storedLocality);
 
             isCacheValid = true;
         }
